@@ -8,7 +8,7 @@ using ZenmeNix.DataBase.DTO;
 namespace ZenmeNix.Exemplo
 {
     /// <summary>
-    /// Chamada da DbActions: dotnet run --project example -- tipoBanco tipoCommando opcao query [nome=valor ...]
+    /// Chamada da DbActions com os argumentos do README.
     /// </summary>
     public class Program
     {

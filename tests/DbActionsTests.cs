@@ -66,6 +66,7 @@ namespace ZenmeNix.Tests
         [Fact]
         public void ScalarEDataTableTrazemOsDados()
         {
+            Assert.Equal(0, Executar(2, 2, "SELECT SUM(qtd) FROM item"));
             Executar(2, 1, "INSERT INTO item VALUES (@nome, @qtd), ('lapis', 4)");
             Assert.Equal(7, Executar(2, 2, "SELECT SUM(qtd) FROM item"));
             DataTable dtDados = new DataTable();

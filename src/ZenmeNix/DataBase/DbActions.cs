@@ -89,7 +89,8 @@ namespace ZenmeNix.DataBase
                 case 1:
                     return cmd.ExecuteNonQuery();
                 case 2:
-                    return Convert.ToInt32(cmd.ExecuteScalar());
+                    object valor = cmd.ExecuteScalar();
+                    return valor == DBNull.Value ? 0 : Convert.ToInt32(valor);
                 default:
                     return 0;
             }
